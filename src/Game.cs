@@ -157,9 +157,8 @@ namespace NasuPinball {
             // menu gives -1.
             mapIndex = sceneIndex - 1;
             lastMapIndex = mapIndex;
-            // This stores the argument, which is -1 when no skin was passed, not the skin
-            // currently in effect.
-            lastSkinIndex = skinIndex;
+            // The skin in effect is stored, so the menu comes back with the skin just played.
+            lastSkinIndex = Game.skinIndex;
             SceneManager.LoadScene(sceneArray[sceneIndex]);
         }
         #endregion

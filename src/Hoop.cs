@@ -61,9 +61,7 @@ namespace NasuPinball
             Pinball pinball = collision.gameObject.GetComponent<Pinball>();
             if (pinball != null)
             {
-                // Exiting the hoop is handled the same way as entering it, so one pass goes
-                // through the lock and score logic twice.
-                map.PinballEnterHoop(this, pinball);
+                map.PinballExitHoop(this, pinball);
             }
         }
         /// <summary>

@@ -146,7 +146,7 @@ namespace NasuPinball
 			// Both arrays are indexed by (int)MainMenuState, so their order must match the enum.
 			// menuArray stops at resetHiscores; the two announce states have an object here but no
 			// Menu.
-			menuObjectArray = new GameObject[] { mainMenuObject, startMenuObject, optionsMenuObject, volumeMenuObject, resetHiscoreMenuObject, mapAnnounceMenuObject, skinAnnounceMenuObject };
+			menuObjectArray = new GameObject[] { mainMenuObject, startMenuObject, optionsMenuObject, volumeMenuObject, resetHiscoreMenuObject, skinAnnounceMenuObject, mapAnnounceMenuObject };
 			// Only the navigable states have a Menu. IsMenu keeps the announce states from
 			// indexing past the end of this array.
 			menuArray = new Menu[] { mainMenu, startMenu, optionsMenu, volumeMenu, resetHiscoreMenu };
