@@ -12,12 +12,7 @@ namespace Example
     {
         public static void Build()
         {
-            AudioMixer mixer = new AudioMixer { name = "Mixer" };
-            AudioMixerGroup sfx = new AudioMixerGroup(mixer, "SFX"), bgm = new AudioMixerGroup(mixer, "BGM");
-
-            GameObject camera = Scenes.Make("Main Camera", null, 0, 0);
-            camera.transform.localPosition = new Vector3(0, 0, -10);
-            camera.AddComponent<Camera>().orthographicSize = 5;
+            Scenes.CameraAndMixer(5, out AudioMixerGroup sfx, out AudioMixerGroup bgm);
 
             GameObject root = Scenes.Make("Main Menu", null, 0, 0);
             Scenes.Sound(root, bgm, "menu music", 60, true, true);
@@ -51,7 +46,7 @@ namespace Example
                 "optionsMenuObject", options, "volumeMenuObject", volume, "resetHiscoreMenuObject", reset,
                 "mapAnnounceMenuObject", mapAnnounce, "skinAnnounceMenuObject", skinAnnounce, "cursor", cursor,
                 "mapOptionList", new List<MainMenu.MapOption> { nasu }, "titleObjectArray", new[] { title, altTitle },
-                "mixer", mixer, "submitAudioSource", submit, "cancelAudioSource", cancel);
+                "mixer", sfx.audioMixer, "submitAudioSource", submit, "cancelAudioSource", cancel);
         }
     }
 }

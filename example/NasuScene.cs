@@ -13,12 +13,7 @@ namespace Example
     {
         public static void Build()
         {
-            AudioMixer mixer = new AudioMixer { name = "Mixer" };
-            AudioMixerGroup sfx = new AudioMixerGroup(mixer, "SFX"), bgm = new AudioMixerGroup(mixer, "BGM");
-
-            GameObject camera = Scenes.Make("Main Camera", null, 0, 0);
-            camera.transform.localPosition = new Vector3(0, 0, -10);
-            camera.AddComponent<Camera>().orthographicSize = 8;
+            Scenes.CameraAndMixer(8, out AudioMixerGroup sfx, out AudioMixerGroup bgm);
 
             // The prefabs are active themselves, so that their copies come out active, but sit
             // under an inactive holder, so that they don't run.
@@ -105,8 +100,9 @@ namespace Example
             GameObject eggplant = Scenes.Make(name, table, 0, 0, name.ToLowerInvariant(), false);
             eggplant.AddComponent<Rigidbody2D>().isKinematic = true;
             eggplant.AddComponent<CircleCollider2D>();
+            // The sound sits on an object of its own, which stays active when the eggplant goes.
             Scenes.Set(eggplant.AddComponent<Eggplant>(), "isBonus", isBonus, "sprite500", popup500, "sprite1up", popup1up,
-                "eggplantSource", Scenes.Sound(eggplant, sfx, "eggplant get", 0.5f));
+                "eggplantSource", Scenes.Sound(Scenes.Make(name + " Sound", table, 0, 0), sfx, "eggplant get", 0.5f));
         }
     }
 }
