@@ -223,7 +223,9 @@ namespace Tests
 
             Do("press Pause", "press Cancel");
             Assert.False(Game.IsPaused);
+            AudioSource music = Get<AudioSource>("Nasu Map");
             Do("press Pause", "press Menu Down", "press Submit");
+            Assert.False(music.isPlaying);
             Assert.Equal("menu", Engine.SceneName);
             Assert.False(Game.IsPaused);
             Do("press Submit");

@@ -28,7 +28,7 @@ namespace UnityEngine
             {
                 if (dataPath == null)
                 {
-                    string root = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                    string root = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create);
                     dataPath = Path.Combine(root.Length > 0 ? root : Path.GetTempPath(), "pinball");
                 }
                 Directory.CreateDirectory(dataPath);
