@@ -36,6 +36,17 @@ namespace Tests
         }
 
         /// <summary>
+        /// Reports that the ball hits Bumper 1 so many times, a point each.
+        /// </summary>
+        internal static void HitBumper(int times)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                Do("hit Bumper 1");
+            }
+        }
+
+        /// <summary>
         /// Opens the menu, as a return from a game with skin 0 does, with map 0's hi-score set.
         /// </summary>
         internal static void OpenMenu(int hiScore = 0)

@@ -145,10 +145,7 @@ namespace Tests
         public void BonusEggplantComesEachHundredPointsWithALifeOrDriftsOff()
         {
             OpenTable();
-            for (int i = 0; i < 100; i++)
-            {
-                Do("hit Bumper 1");
-            }
+            HitBumper(100);
             Do("frames 1");
             Assert.True(Shown("Bonus Eggplant"));
             Do("enter Bonus Eggplant");
@@ -161,10 +158,7 @@ namespace Tests
             Do("frames 1");
             Assert.True(Shown("1up(Clone)"));
 
-            for (int i = 0; i < 95; i++)
-            {
-                Do("hit Bumper 1");
-            }
+            HitBumper(95);
             Do("frames 600");
             Assert.True(Shown("Bonus Eggplant"));
             Do("frames 45");
@@ -175,10 +169,7 @@ namespace Tests
         public void LosingTheLastLifeSavesTheHiScoreAndEndsTheGame()
         {
             OpenTable();
-            for (int i = 0; i < 201; i++)
-            {
-                Do("hit Bumper 1");
-            }
+            HitBumper(201);
             Do("exit Bounds");
             Assert.True(Playing("Bounds"));
             Assert.Equal("02", Digits("lives_digit_"));
@@ -239,10 +230,7 @@ namespace Tests
             OpenTable(1);
             Assert.Equal("table snes", Get<MeshRenderer>("Table").material.name);
             Assert.StartsWith("snes", Get<SpriteRenderer>("score_digit_0").sprite.name);
-            for (int i = 0; i < 100; i++)
-            {
-                Do("hit Bumper 1");
-            }
+            HitBumper(100);
             Do("frames 1", "enter Bonus Eggplant", "frames 1");
             Assert.Equal("500 snes", Get<SpriteRenderer>("500(Clone)").sprite.name);
 
