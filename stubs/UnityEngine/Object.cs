@@ -23,7 +23,7 @@ namespace UnityEngine
         {
             GameObject source = (GameObject)(Object)original;
             Dictionary<Object, Object> counterparts = new Dictionary<Object, Object>();
-            GameObject copy = source.CopyTree(counterparts);
+            GameObject copy = source.CopyTree(counterparts, null);
             copy.name = source.name + "(Clone)";
             foreach (Object item in counterparts.Values.Where(value => value is Component).ToList())
             {
@@ -159,9 +159,13 @@ namespace UnityEngine
             }
         }
 
-        internal GameObject CopyTree(Dictionary<Object, Object> counterparts)
+        internal GameObject CopyTree(Dictionary<Object, Object> counterparts, Transform parent)
         {
             GameObject copy = new GameObject(name);
+            copy.transform.SetParent(parent);
+            copy.transform.localPosition = transform.localPosition;
+            copy.transform.localEulerAngles = transform.localEulerAngles;
+            copy.transform.localScale = transform.localScale;
             copy.activeSelf = activeSelf;
             counterparts[this] = copy;
             counterparts[transform] = copy.transform;
@@ -172,13 +176,8 @@ namespace UnityEngine
             }
             foreach (Transform child in transform.children)
             {
-                GameObject childCopy = child.gameObject.CopyTree(counterparts);
-                childCopy.transform.SetParent(copy.transform);
-                childCopy.transform.localPosition = child.localPosition;
+                child.gameObject.CopyTree(counterparts, copy.transform);
             }
-            copy.transform.localPosition = transform.localPosition;
-            copy.transform.localEulerAngles = transform.localEulerAngles;
-            copy.transform.localScale = transform.localScale;
             return copy;
         }
     }
