@@ -147,8 +147,8 @@ namespace NasuPinball
         public void UpdateScoreCounter(bool updateAll = false)
         {
             // The score is drawn times 100, so the last two digits always read 00. With 9 digits
-            // the value is clamped to 10^7-1, so 12 shows as 000001200.
-            int finalScore = (int)Mathf.Clamp(score * 100, 0, Mathf.Pow(10, scoreDigitLength - 2) - 1);
+            // the score is clamped to 10^7-1, so 12 shows as 000001200.
+            int finalScore = (int)Mathf.Clamp(score, 0, Mathf.Pow(10, scoreDigitLength - 2) - 1) * 100;
             for (int i = 0; i < scoreDigitList.Count; i++)
             {
                 GameObject digit = scoreDigitList[i];

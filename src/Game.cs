@@ -85,7 +85,8 @@ namespace NasuPinball {
             if (File.Exists(gameDirectory)) {
                 FileStream fileStream = File.Open(gameDirectory, FileMode.Open);
                 BinaryReader reader = new BinaryReader(fileStream);
-                int count = reader.ReadInt32();
+                // A file too short to hold the count reads as a count of -1.
+                int count = fileStream.Length < sizeof(int) ? -1 : reader.ReadInt32();
                 hiScoreList = new List<int>();
                 // Scores are read only when the count fits in the bytes left; a negative or
                 // too-large count leaves the list empty.

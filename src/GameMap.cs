@@ -207,6 +207,12 @@ namespace NasuPinball
         }
         private void Update()
         {
+            // The one-frame press is read here, as a physics step can miss it; like FixedUpdate,
+            // this waits for the map to start and does nothing while paused.
+            if (!calculating && !Game.IsPaused && Input.GetButtonDown("Pause"))
+            {
+                Pause(true);
+            }
 
             // The countdown is counted in Update frames, not physics steps, so it keeps running
             // while the game is paused.
@@ -275,11 +281,6 @@ namespace NasuPinball
                 }
                 #endregion
 
-                if (Input.GetButtonDown("Pause"))
-                {
-                    Pause(true);
-                }
-
                 MapFixedUpdate();
             }
 
@@ -319,7 +320,7 @@ namespace NasuPinball
                 }
             }
             // This runs for every object that leaves the bounds, pinball or not.
-            ExitObject(this.gameObject);
+            ExitObject(collision.gameObject);
         }
         /// <summary>
         /// The piston controller.
@@ -506,9 +507,9 @@ namespace NasuPinball
         {
             GameObject currentPauseObject = pauseMenu[cursorIndex];
             Sprite currentPauseSprite = currentPauseObject.GetComponent<SpriteRenderer>().sprite;
-            // The cursor is placed to the left of the item: back by the sprite's centre, then by
+            // The cursor is placed to the left of the item: at the sprite's centre, then back by
             // half of the item's width and half of the cursor's width.
-            cursor.transform.position = currentPauseObject.transform.position - (Vector3)currentPauseSprite.bounds.center - new Vector3(currentPauseSprite.bounds.extents.x, 0) - new Vector3(cursor.GetComponent<SpriteRenderer>().sprite.bounds.extents.x, 0);
+            cursor.transform.position = currentPauseObject.transform.position + (Vector3)currentPauseSprite.bounds.center - new Vector3(currentPauseSprite.bounds.extents.x, 0) - new Vector3(cursor.GetComponent<SpriteRenderer>().sprite.bounds.extents.x, 0);
         }
         /// <summary>
         /// Runs when any pinball exits the map.

@@ -25,10 +25,10 @@ namespace NasuPinball
             map = GetComponentInParent<GameMap>();
             audioSource = GetComponent<AudioSource>();
 
-            if (audioSource != null)
+            if (audioSource != null && audioSource.outputAudioMixerGroup != null)
             {
-                // Volume comes from the mixer group name. A source in any other group keeps its
-                // own volume, and a null mixer group would throw here.
+                // Volume comes from the mixer group name. A source with no group or in any other
+                // group keeps its own volume.
                 if (audioSource.outputAudioMixerGroup.name == Game.BgmGroupName)
                 {
                     audioSource.volume = Game.BgmVolume / 100f;

@@ -401,7 +401,7 @@ namespace NasuPinball
 		Vector3 GetCenterLeftOfSprite(GameObject gameObject)
 		{
 			Sprite sprite = gameObject.GetComponent<SpriteRenderer>().sprite;
-			return gameObject.transform.position - sprite.bounds.center - new Vector3(sprite.bounds.extents.x, 0f);
+			return gameObject.transform.position + sprite.bounds.center - new Vector3(sprite.bounds.extents.x, 0f);
 		}
 
 		public Menu GetMenu(MainMenuState menuState = MainMenuState.currentState)
@@ -528,6 +528,10 @@ namespace NasuPinball
 					mapOptionList[mapIndex][skinIndex].SetActive(false);
 					mapOptionList[canonicalIndex].GuiObject.SetActive(true);
 					mapIndex = canonicalIndex;
+					// The new map opens on its first skin, shown here, as SetSkinIndex shows a skin
+					// only when the index changes.
+					skinIndex = 0;
+					CurrentMapOption[skinIndex].SetActive(true);
 					ResetCursorPosition();
 
 					UpdateHiScoreDisplay();
@@ -541,10 +545,11 @@ namespace NasuPinball
 		{
 			if (mapOptionList.Count > 0 && CurrentMapOption.Count > 0)
 			{
-				// Skin 1 of map 0 is skipped while it is locked, so index 1 becomes 2.
+				// Skin 1 of map 0 is skipped while it is locked, in the direction of the move, so
+				// index 1 becomes 2 from skin 0 and 0 from skin 2.
 				if(mapIndex == 0 && index == 1 && !Game.SnesNasuUnlocked)
 				{
-					++index;
+					index += index < skinIndex ? -1 : 1;
 				}
 
 				int canonicalIndex = Game.CanonicalModulo(index, CurrentMapOption.Count);

@@ -51,6 +51,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ASaveFileTooShortForItsCountReadsAsNoScores()
+        {
+            File.WriteAllBytes(Application.persistentDataPath + "/savedgames.bubsy", new byte[] { 1, 0 });
+            Game.Init(null);
+            Assert.Equal(0, Game.GetHiScore(0));
+        }
+
+        [Fact]
         public void SavedVolumesAreReadBackByInit()
         {
             Game.SaveVolume(30, 60);

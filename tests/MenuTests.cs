@@ -41,14 +41,14 @@ namespace Tests
             Assert.True(Shown("skin 2"));
             Assert.False(Shown("skin 0"));
             Do("press Menu Left");
-            Assert.True(Shown("skin 2"));
-            Do("press Menu Right");
             Assert.True(Shown("skin 0"));
+            Do("press Menu Left");
+            Assert.True(Shown("skin 2"));
 
             Do("press Cancel");
             Assert.True(Shown("Main"));
             AudioSource music = Get<AudioSource>("Main Menu");
-            Do("press Submit", "press Menu Down", "press Menu Left", "press Menu Down", "press Submit");
+            Do("press Submit", "press Menu Down", "press Menu Down", "press Submit");
             Assert.False(music.isPlaying);
             Assert.Equal("nasu", Engine.SceneName);
             Assert.Equal(2, Game.SkinIndex);

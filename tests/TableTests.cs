@@ -88,6 +88,17 @@ namespace Tests
         }
 
         [Fact]
+        public void APartWhoseSoundHasNoMixerGroupStillStartsAndScores()
+        {
+            OpenMenu();
+            Do("press Submit", "press Menu Down", "press Menu Down", "press Submit");
+            Get<AudioSource>("Bumper 1").outputAudioMixerGroup = null;
+            Do("frames 120", "hit Bumper 1", "frames 1");
+            Assert.Equal(1, Map.Score);
+            Assert.True(Playing("Bumper 1"));
+        }
+
+        [Fact]
         public void SlingshotsPushTheBallTowardTheMiddle()
         {
             OpenTable();
