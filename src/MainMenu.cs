@@ -528,15 +528,12 @@ namespace NasuPinball
 					mapOptionList[mapIndex][skinIndex].SetActive(false);
 					mapOptionList[canonicalIndex].GuiObject.SetActive(true);
 					mapIndex = canonicalIndex;
-					// The new map opens on its first skin, shown here, as SetSkinIndex shows a skin
-					// only when the index changes.
+					// The new map opens on its first skin.
 					skinIndex = 0;
 					CurrentMapOption[skinIndex].SetActive(true);
 					ResetCursorPosition();
 
 					UpdateHiScoreDisplay();
-					// Passes false because the cursor was already repositioned above.
-					SetSkinIndex(0, false);
 				}
 			}
 		}
