@@ -26,7 +26,7 @@ namespace NasuPinball {
         /// <summary>
         /// Binary save file: an Int32 count followed by that many Int32 scores, one per map.
         /// </summary>
-        private static string gameDirectory = Application.persistentDataPath + "/savedgames.bubsy";
+        private static string saveFilePath = Application.persistentDataPath + "/savedgames.bubsy";
 
         private static string[] sceneArray = new string[]{"menu", "nasu"};
         /// <summary>
@@ -82,8 +82,8 @@ namespace NasuPinball {
             }
         }
         private static void LoadHiScores() {
-            if (File.Exists(gameDirectory)) {
-                FileStream fileStream = File.Open(gameDirectory, FileMode.Open);
+            if (File.Exists(saveFilePath)) {
+                FileStream fileStream = File.Open(saveFilePath, FileMode.Open);
                 BinaryReader reader = new BinaryReader(fileStream);
                 // A file too short to hold the count reads as a count of -1.
                 int count = fileStream.Length < sizeof(int) ? -1 : reader.ReadInt32();
@@ -118,7 +118,7 @@ namespace NasuPinball {
             CheckHiScores();
         }
         private static void SaveHiScores() {
-            FileStream fileStream = File.Create(gameDirectory);
+            FileStream fileStream = File.Create(saveFilePath);
             BinaryWriter writer = new BinaryWriter(fileStream);
             writer.Write(hiScoreList.Count);
             foreach (int score in hiScoreList) {
