@@ -69,9 +69,9 @@ namespace NasuPinball
             // Rotations are multiplied by the sign so that both directions can be compared as
             // positive values against maxAngle.
             float maxAngleSign = Mathf.Sign(MaxAngle);
-            float positiveRotation = body.rotation;
+            float rotation = body.rotation;
             float strengthRotation = strength * maxAngle;
-            float signedRotation = positiveRotation * maxAngleSign;
+            float signedRotation = rotation * maxAngleSign;
             if (strengthRotation > signedRotation)
             {
                 // Velocity grows by acceleration each step while the flipper is short of its
@@ -90,7 +90,7 @@ namespace NasuPinball
             // acceleration toward maxAngle.
             bool moving = velocity * maxAngleSign >= acceleration * 3;
 
-            float finalRotation = positiveRotation + velocity;
+            float finalRotation = rotation + velocity;
             float finalRotationSigned = finalRotation * maxAngleSign;
             bool clamp = true;
             // The rotation is kept between 0 and MaxAngle; hitting either end sets the velocity to
