@@ -90,10 +90,10 @@ namespace NasuPinball.Nasu
                 // The popup keeps the eggplant's local x and z but sits at a fixed height of 1.5
                 // on the map, and it copies the eggplant's rotation.
                 Vector3 sprite500Pos = new Vector3(transform.localPosition.x, 1.5f, transform.localPosition.z);
-                GameObject sprite500Source = Instantiate(sprite500);
-                sprite500Source.transform.SetParent(map.transform);
-                sprite500Source.transform.localPosition = sprite500Pos;
-                sprite500Source.transform.localEulerAngles = transform.localEulerAngles;
+                GameObject sprite500Instance = Instantiate(sprite500);
+                sprite500Instance.transform.SetParent(map.transform);
+                sprite500Instance.transform.localPosition = sprite500Pos;
+                sprite500Instance.transform.localEulerAngles = transform.localEulerAngles;
                 if (isBonus)
                 {
                     // The 1up popup is not spawned here; the map spawns it 30 physics steps later
