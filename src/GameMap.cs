@@ -509,7 +509,7 @@ namespace NasuPinball
             Sprite currentPauseSprite = currentPauseObject.GetComponent<SpriteRenderer>().sprite;
             // The cursor is placed to the left of the item: at the sprite's centre, then back by
             // half of the item's width and half of the cursor's width.
-            cursor.transform.position = currentPauseObject.transform.position + (Vector3)currentPauseSprite.bounds.center - new Vector3(currentPauseSprite.bounds.extents.x, 0) - new Vector3(cursor.GetComponent<SpriteRenderer>().sprite.bounds.extents.x, 0);
+            cursor.transform.position = currentPauseObject.transform.position + currentPauseSprite.bounds.center - new Vector3(currentPauseSprite.bounds.extents.x, 0) - new Vector3(cursor.GetComponent<SpriteRenderer>().sprite.bounds.extents.x, 0);
         }
         /// <summary>
         /// Runs when any pinball exits the map.
